@@ -1,0 +1,11 @@
+using System;
+
+namespace Dorvodor.Registration.Api
+{
+    public class ActivationStatusEventArgs : EventArgs
+    {
+        readonly ActivationStatus _status;
+
+        public ActivationStatus Status => _status;
+    }
+}

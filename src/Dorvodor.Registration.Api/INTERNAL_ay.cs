@@ -1,0 +1,53 @@
+using System.Diagnostics;
+
+internal sealed class GenericParameterType : TypeReference
+{
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	private object tag;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	private int index;
+
+	public object GetTag()
+	{
+		return tag;
+	}
+
+	public void SetTag(object value)
+	{
+		tag = value;
+	}
+
+	public int GetIndex()
+	{
+		return index;
+	}
+
+	public void SetIndex(int value)
+	{
+		index = value;
+	}
+
+	public override int Kind
+	{
+		get
+		{
+			int result = 1;
+			return result;
+		}
+	}
+
+	public override bool IsGenericParameter
+	{
+		get
+		{
+			bool result = true;
+			return result;
+		}
+	}
+
+	public GenericParameterType(string name)
+		: base(name)
+	{
+	}
+}

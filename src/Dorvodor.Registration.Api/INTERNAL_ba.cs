@@ -1,0 +1,174 @@
+using System;
+using System.Reflection;
+using System.Globalization;
+
+internal sealed class TypeBinder : Binder
+{
+	private Type returnType;
+
+	private Type[] genericArguments;
+
+	private bool isGeneric;
+
+	public TypeBinder()
+	{
+	}
+
+	public TypeBinder(Type returnType)
+	{
+		this.returnType = returnType;
+	}
+
+	public TypeBinder(Type returnType, Type[] genericArguments)
+	{
+		this.returnType = returnType;
+		this.genericArguments = genericArguments;
+		isGeneric = genericArguments != null && genericArguments.Length != 0;
+	}
+
+	public override FieldInfo BindToField(BindingFlags bindingAttr, FieldInfo[] match, object value, CultureInfo culture)
+	{
+		FieldInfo[] fields = match;
+		for (int index = 0; index < fields.Length; index++)
+		{
+			FieldInfo fieldInfo = fields[index];
+			if (fieldInfo.GetType().Equals(value.GetType()))
+			{
+				return fieldInfo;
+			}
+		}
+		return null;
+	}
+
+	public override MethodBase BindToMethod(BindingFlags bindingAttr, MethodBase[] match, ref object[] args, ParameterModifier[] modifiers, CultureInfo culture, string[] names, out object state)
+	{
+		state = null;
+		MethodBase[] methods = match;
+		for (int index = 0; index < methods.Length; index++)
+		{
+			MethodBase methodBase = methods[index];
+			if (isGeneric != methodBase.IsGenericMethodDefinition)
+			{
+				continue;
+			}
+			ParameterInfo[] parameters = methodBase.GetParameters();
+			if (ParametersMatch(parameters, args))
+			{
+				return methodBase;
+			}
+		}
+		return null;
+	}
+
+	public override object ChangeType(object value, Type type, CultureInfo culture)
+	{
+		try
+		{
+			object result = Convert.ChangeType(value, type);
+			return result;
+		}
+		catch (InvalidCastException)
+		{
+			return null;
+		}
+	}
+
+	public override void ReorderArgumentArray(ref object[] args, object state)
+	{
+	}
+
+	public override MethodBase SelectMethod(BindingFlags bindingAttr, MethodBase[] match, Type[] types, ParameterModifier[] modifiers)
+	{
+		MethodBase result = null;
+		for (int index = 0; index < match.Length; index++)
+		{
+			MethodBase methodBase = match[index];
+			if (isGeneric != methodBase.IsGenericMethodDefinition)
+			{
+				continue;
+			}
+			if (isGeneric)
+			{
+				Type[] arguments = methodBase.GetGenericArguments();
+				if (arguments.Length != genericArguments.Length)
+				{
+					continue;
+				}
+			}
+			if (methodBase is MethodInfo)
+			{
+				MethodInfo methodInfo = (MethodInfo)methodBase;
+				if (isGeneric)
+				{
+					try
+					{
+						methodBase = methodInfo = methodInfo.MakeGenericMethod(genericArguments);
+					}
+					catch (Exception)
+					{
+						continue;
+					}
+				}
+				if (returnType != null && !methodInfo.ReturnType.Equals(returnType))
+				{
+					continue;
+				}
+			}
+			ParameterInfo[] parameters = methodBase.GetParameters();
+			if (!ParametersMatch(parameters, types))
+			{
+				continue;
+			}
+			result = methodBase;
+			break;
+		}
+		return result;
+	}
+
+	public override PropertyInfo SelectProperty(BindingFlags bindingAttr, PropertyInfo[] match, Type returnType, Type[] indexes, ParameterModifier[] modifiers)
+	{
+		PropertyInfo[] properties = match;
+		for (int index = 0; index < properties.Length; index++)
+		{
+			PropertyInfo propertyInfo = properties[index];
+			bool flag = propertyInfo.GetType().Equals(returnType) && ParametersMatch(propertyInfo.GetIndexParameters(), indexes);
+			if (flag)
+			{
+				return propertyInfo;
+			}
+		}
+		return null;
+	}
+
+	private bool ParametersMatch(ParameterInfo[] parameters, object[] args)
+	{
+		if (parameters.Length != args.Length)
+		{
+			return false;
+		}
+		for (int index = 0; index < parameters.Length; index++)
+		{
+			if (!parameters[index].ParameterType.Equals(args[index].GetType()))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	private static bool ParametersMatch(ParameterInfo[] parameters, Type[] types)
+	{
+		if (parameters.Length != types.Length)
+		{
+			return false;
+		}
+		for (int index = 0; index < parameters.Length; index++)
+		{
+			if (!parameters[index].ParameterType.Equals(types[index]))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+}

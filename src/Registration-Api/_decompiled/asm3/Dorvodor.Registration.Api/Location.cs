@@ -1,0 +1,9 @@
+namespace Dorvodor.Registration.Api
+{
+	public enum Location
+	{
+		None = 0,
+		Server = 1,
+		Disk = 2
+	}
+}
