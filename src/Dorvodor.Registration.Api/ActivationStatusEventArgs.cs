@@ -6,6 +6,11 @@ namespace Dorvodor.Registration.Api
     {
         readonly ActivationStatus _status;
 
+        internal ActivationStatusEventArgs(ActivationStatus status)
+        {
+            _status = status;
+        }
+
         public ActivationStatus Status => _status;
     }
 }

@@ -12,6 +12,11 @@ internal sealed partial class LicenseValidator : IDisposable
     EventHandler<StatusEventArgs> _validated;
     Product _product;
 
+    public void Dispose()
+    {
+        _disposed = true;
+    }
+
     internal class CodeEventArgs : EventArgs
     {
         readonly int _code;

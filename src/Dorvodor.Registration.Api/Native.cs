@@ -34,6 +34,10 @@ internal static partial class SignatureVerifier
     private const int WTD_STATEACTION_CLOSE = 2;
     private const int WTD_REVOCATION_CHECK_CHAIN_EXCLUDE_ROOT = 0x80;
 
+    // Trusted subject names, compared with the last part of a signing certificate's subject
+    private const string authenticodeRoot = " O=Dorvodor";
+    private const string dorvodorSoftwareSigner = " CN=Dorvodor Software";
+
     private struct TrustData
     {
         internal int Size;

@@ -21,6 +21,14 @@ internal sealed class PipeInstallerClient : IDisposable
     }
 
     EventHandler<Dorvodor.Registration.Api.Model.Installer> CheckForUpdateCompletedEvent;
+    /// <summary>
+    /// Emitted with the installer the update checking app offers, or null when it offers none.
+    /// </summary>
+    public event EventHandler<Dorvodor.Registration.Api.Model.Installer> CheckForUpdateCompleted
+    {
+        add { CheckForUpdateCompletedEvent += value; }
+        remove { CheckForUpdateCompletedEvent -= value; }
+    }
 
     private void _pipe_Read(object sender, PipeEventArgs e)
     {

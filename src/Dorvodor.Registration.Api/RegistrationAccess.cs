@@ -153,7 +153,7 @@ namespace Dorvodor.Registration.Api
             }
         }
 
-        public static ActivationStatus LicenseActivationStatus
+        public static ActivationStatus? LicenseActivationStatus
         {
             get
             {
@@ -290,7 +290,7 @@ namespace Dorvodor.Registration.Api
             };
 
             ConnectedCompleted += onConnected;
-            RegistrationAccessRegistrationPipe.Connect();
+            if (RegistrationAccessRegistrationPipe.Connect()) ConnectedCompletedEvent?.Invoke(null, new EventArgs());
             
             return tcs.Task;
         }
@@ -309,13 +309,15 @@ namespace Dorvodor.Registration.Api
                             RegistrationResultProperty = result;
                         }
                     }
+                    RegisteredCompletedEvent?.Invoke(null, new EventArgs());
                 }
             }
         }
 
         public static void DeactivateSoftwareLicense()
         {
-            RegistrationAccessRegistrationPipe.DeactivateProduct();
+            DeactivationResult = RegistrationAccessRegistrationPipe.DeactivateProduct();
+            DeactivatedCompletedEvent?.Invoke(null, new EventArgs());
         }
 
         public static bool ReleaseSoftwareLicense()

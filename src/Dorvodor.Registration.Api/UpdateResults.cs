@@ -6,6 +6,12 @@ namespace Dorvodor.Registration.Api
 {
     public class UpdateResults
     {
+        internal UpdateResults(UpdateResultCode resultCode, List<Installer> installers)
+        {
+            ResultCode = resultCode;
+            Installers = installers;
+        }
+
         #region Properties
         public UpdateResultCode ResultCode { get; private set; }
         public List<Installer> Installers { get; private set; }

@@ -670,5 +670,20 @@ namespace Dorvodor.Registration.Api.DorvodorRegistrationService {
                 propertyChanged(this, new global::System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
+        
+        /// <summary>
+        /// The activation status this answer means: null stays null, a refused key (Result 0 or less) is NotValid,
+        /// otherwise the status its KeyStatus names, Valid where it names none.
+        /// </summary>
+        public static implicit operator ActivationStatus?(ProductKeyStatus status) {
+            if ((status == null)) {
+                return null;
+            }
+            if ((status.Result <= 0)) {
+                return ActivationStatus.NotValid;
+            }
+            ActivationStatus activationStatus;
+            return Enum.TryParse(status.KeyStatus, true, out activationStatus) ? activationStatus : ActivationStatus.Valid;
+        }
     }
 }

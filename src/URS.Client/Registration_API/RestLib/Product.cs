@@ -4,6 +4,7 @@ namespace Dorvodor.Registration.Api.Model
     using System.Linq;
     using System.Xml.Serialization;
     using System.Collections.Generic;
+    using Newtonsoft.Json;
     using Dorvodor.Registration.Api.Model.Serializable;
     using Dorvodor.Registration.Api.DorvodorRegistrationService;
 
@@ -41,7 +42,7 @@ namespace Dorvodor.Registration.Api.Model
         private string installationPath;
         private bool isUpdate;
 
-        private Dictionary<string, List<string>> miscData;
+        private Dictionary<string, List<string>> miscData = new Dictionary<string, List<string>>();
 
         private Version version;
 
@@ -53,11 +54,13 @@ namespace Dorvodor.Registration.Api.Model
         /// <summary>
         /// Gets the name of the update being offered.  
         /// </summary>
-        public string Name { get; private set; }
+        [JsonProperty]
+        public string Name { get; internal set; }
 
         /// <summary>
         /// Gets the location where the update can be downloaded from.
         /// </summary>
+        [JsonProperty]
         public Uri SourceLocation { get; private set; }
 
         /// <summary>
@@ -69,6 +72,7 @@ namespace Dorvodor.Registration.Api.Model
         /// Provides the miscellaneous data of this install object.
         /// </summary>
         public Uri MarketingPage { get { return miscData.ContainsKey(MiscDataKey.MarketingPage) ? new Uri(miscData[MiscDataKey.MarketingPage][0]) : null; } }
+        [JsonProperty]
         public Dictionary<string, List<string>> MiscData { get { return miscData; } internal set { miscData = value; } }
         public string CommandLine { get { return miscData.ContainsKey(MiscDataKey.CommandLine) ? miscData[MiscDataKey.CommandLine][0] : null; } }
         public string Message { get { return miscData.ContainsKey(MiscDataKey.Message) ? miscData[MiscDataKey.Message][0] : null; } }
@@ -124,7 +128,18 @@ namespace Dorvodor.Registration.Api.Model
         /// <summary>
         /// Gets the just the name of the file being installed.
         /// </summary>
+        [JsonProperty]
         public string FileName { get; private set; }
+
+        /// <summary>
+        /// Gets or sets why this installer is offered, an <see cref="Api.UpdateReason"/> value.
+        /// </summary>
+        public int UpdateReason { get; set; }
+
+        /// <summary>
+        /// Gets whether the update checking app found this installer on its server.
+        /// </summary>
+        public bool AvailableOnMyServer { get; internal set; }
     }
 
     public class Country
@@ -142,8 +157,35 @@ namespace Dorvodor.Registration.Api.Model
         private FieldsSettings serializeCopy;
         private SortedList<string, string> availableLanguages;
 
-        public static int ActivationCodeLength { get; }
-        public static int KeyLength { get; }
+        const string ToolIdFormat = "XXXXX-XXXXX-XXXXX-XXXXX";
+        const string ProductKeyFormat = "XXXXX-XXXXX-XXXXX-XXXXX-XXXXX";
+        const string ActivationCodeFormat = "XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX";
+
+        public Product(FieldsAppConfig appConfig, FieldsSettings settings)
+        {
+            this.appConfig = appConfig;
+            serializeCopy = settings;
+            Key = settings.ProductKey;
+            ActivationCode = settings.ActivationCode;
+            SerialNumber = settings.ProductSerialNumber;
+            Expired = settings.Expired;
+            SubscriptionEndDate = new DateTime(settings.SubscriptionEndDateTicks);
+            Subscription = settings.Subscription;
+            Language = settings.Language;
+        }
+
+        public static int ActivationCodeLength { get; } = ActivationCodeFormat.Length;
+        public static int KeyLength { get; } = ProductKeyFormat.Length;
+
+        internal FieldsAppConfig AppConfig { get { return appConfig; } }
+        internal FieldsSettings Settings { get { return serializeCopy; } }
+
+        /// <summary>
+        /// The tool id the registration host gave this machine on connect.
+        /// </summary>
+        internal string ToolId { get; set; }
+        public string ToolIdFormatted { get { return Format(ToolId, ToolIdFormat); } }
+        public string ProductKeyFormatted { get { return Format(Key, ProductKeyFormat); } }
 
         public string Key { get; set; }
         public string ActivationCode { get; internal set; }
@@ -171,5 +213,12 @@ namespace Dorvodor.Registration.Api.Model
         public string SplashLogoBackgroundColor { get { return appConfig.SplashLogoBackColor; } }
         public List<string> SplashFlasherColors { get { return appConfig.SplashFlasherColors.Split(',').ToList(); } }
         public bool CloseOnDecommission { get { return appConfig.CloseOnDecommission; } }
+
+        static string Format(string code, string format)
+        {
+            if (code == null) return null;
+            var sectionLengths = format.Split('-').Select(section => section.Length).ToArray();
+            return string.Join("-", new CodeEntryHelper(sectionLengths, code).CodeSections);
+        }
     }
 }

@@ -4,6 +4,7 @@ namespace Dorvodor.Registration.Api
 	{
 		None = 0,
 		Server = 1,
-		Disk = 2
+		Disk = 2,
+		Component = 3
 	}
 }
