@@ -6,7 +6,5 @@ using System;
 /// </summary>
 internal interface IRegistrationClient
 {
-    Uri DownloadUri { get; set; }
-
     bool Download(Installer installer, Func<bool> cancelled, Action<int> progress);
 }

@@ -2,7 +2,6 @@ namespace Dorvodor.Registration.Api
 {
     public enum UpdateReason
     {
-        None = 0,
         Update = 1,
         Upgrade = 2
     }
