@@ -23,5 +23,5 @@ internal sealed class PointerType : WrappedType
 	{
 	}
 
-	public override string Name => base.Name + "&";
+	public override string Name => base.Name + "*";
 }

@@ -32,7 +32,7 @@ internal sealed class TypeBinder : Binder
 		for (int index = 0; index < fields.Length; index++)
 		{
 			FieldInfo fieldInfo = fields[index];
-			if (fieldInfo.GetType().Equals(value.GetType()))
+			if (value == null ? AcceptsNull(fieldInfo.FieldType) : fieldInfo.FieldType.Equals(value.GetType()))
 			{
 				return fieldInfo;
 			}
@@ -131,7 +131,7 @@ internal sealed class TypeBinder : Binder
 		for (int index = 0; index < properties.Length; index++)
 		{
 			PropertyInfo propertyInfo = properties[index];
-			bool flag = propertyInfo.GetType().Equals(returnType) && ParametersMatch(propertyInfo.GetIndexParameters(), indexes);
+			bool flag = propertyInfo.PropertyType.Equals(returnType) && ParametersMatch(propertyInfo.GetIndexParameters(), indexes);
 			if (flag)
 			{
 				return propertyInfo;
@@ -148,7 +148,7 @@ internal sealed class TypeBinder : Binder
 		}
 		for (int index = 0; index < parameters.Length; index++)
 		{
-			if (!parameters[index].ParameterType.Equals(args[index].GetType()))
+			if (args[index] == null ? !AcceptsNull(parameters[index].ParameterType) : !parameters[index].ParameterType.Equals(args[index].GetType()))
 			{
 				return false;
 			}
@@ -170,5 +170,10 @@ internal sealed class TypeBinder : Binder
 			}
 		}
 		return true;
+	}
+
+	private static bool AcceptsNull(Type type)
+	{
+		return !type.IsValueType || Nullable.GetUnderlyingType(type) != null;
 	}
 }

@@ -23,7 +23,7 @@ internal sealed class ByRefType : WrappedType
 		}
 	}
 
-	public override string Name => base.Name + "*";
+	public override string Name => base.Name + "&";
 
 	internal static int MapValue(int value)
 	{

@@ -258,7 +258,8 @@ internal static partial class SignatureVerifier
 
                                 if (i == 0)
                                 {
-                                    string subjectRoot = cert.Subject.Split(',').Last();
+                                    X500RelativeDistinguishedName subject = cert.SubjectName.EnumerateRelativeDistinguishedNames().LastOrDefault();
+                                    string subjectRoot = subject == null || subject.HasMultipleElements ? null : " " + subject.GetSingleElementType().FriendlyName + "=" + subject.GetSingleElementValue();
                                     string subjectTrusted = new[] { authenticodeRoot, dorvodorSoftwareSigner }.FirstOrDefault(s => s == subjectRoot);
 
                                     verdict = subjectTrusted != null;
@@ -378,9 +379,9 @@ internal static partial class SignatureVerifier
 
                                 if (i == 0)
                                 {
-                                    string[] subject = cert.Subject.Split(',');
-                                    String subjectRoot = subject.Last(n => n != null);
-                                    string subjectTrusted = new[] { authenticodeRoot, dorvodorSoftwareSigner }.FirstOrDefault(se => (subjectRoot.StartsWith(se)) | (subjectRoot == se));
+                                    X500RelativeDistinguishedName subject = cert.SubjectName.EnumerateRelativeDistinguishedNames().LastOrDefault();
+                                    String subjectRoot = subject == null || subject.HasMultipleElements ? null : " " + subject.GetSingleElementType().FriendlyName + "=" + subject.GetSingleElementValue();
+                                    string subjectTrusted = new[] { authenticodeRoot, dorvodorSoftwareSigner }.FirstOrDefault(se => subjectRoot == se);
 
                                     verdict = subjectTrusted != null;
                                 }

@@ -15,6 +15,7 @@ internal sealed class PipeInstallerClient : IDisposable
     {
         if (installer == null) return;
 
+        Dispose();
         _pipe = new ClientPipe("QATap.CheckForUpdate", 9999, PipeMessageMode.Stream);
         _pipe.Read += _pipe_Read;
         _pipe.SendWriteMessage(Newtonsoft.Json.JsonConvert.SerializeObject(installer));
@@ -47,6 +48,7 @@ internal sealed class PipeInstallerClient : IDisposable
 
     public void Dispose()
     {
+        if (_pipe != null) _pipe.Read -= _pipe_Read;
         _pipe?.Dispose();
         _pipe = null;
     }

@@ -63,7 +63,8 @@ namespace Dorvodor.Registration.Api.Tests
         public void AnInstallerReadFromAnUpdateCheckReplyComesBackWhole()
         {
             var reply = "{\"ResultCode\":0,\"Installer\":{\"Name\":\"SampleProduct\",\"Version\":\"2.0.0\",\"FileName\":\"SampleProduct-2.0.0.sh\","
-                + "\"SourceLocation\":\"http://localhost:8765/SampleProduct-2.0.0.sh\",\"UpdateReason\":2,\"MiscData\":{\"CommandLine\":[\"--quiet\"]}}}";
+                + "\"SourceLocation\":\"http://localhost:8765/SampleProduct-2.0.0.sh\",\"UpdateReason\":2,\"MiscData\":{\"CommandLine\":[\"--quiet\"],"
+                + "\"InstallShieldLink\":[\"http://localhost:8765/SampleProduct-2.0.0.sh\"]}}}";
 
             var installer = JsonConvert.DeserializeObject<UpdateCheck>(reply).Installer;
 
@@ -73,6 +74,7 @@ namespace Dorvodor.Registration.Api.Tests
             Assert.Equal(new Uri("http://localhost:8765/SampleProduct-2.0.0.sh"), installer.SourceLocation);
             Assert.Equal((int)UpdateReason.Upgrade, installer.UpdateReason);
             Assert.Equal("--quiet", installer.CommandLine);
+            Assert.Equal(Location.Server, installer.Location);
         }
     }
 }

@@ -107,7 +107,7 @@ namespace Dorvodor.Registration.Api.Model
         /// <summary>
         /// Gets the type of upgrade this installer holds.
         /// </summary>
-        public Location Location { get { return miscData.ContainsKey(MiscDataKey.InstallShieldLink) ? (Location)int.Parse(miscData[MiscDataKey.InstallShieldLink][0]) : Location.Component; } }
+        public Location Location { get { return miscData.ContainsKey(MiscDataKey.InstallShieldLink) ? Location.Server : Location.Component; } }
 
         /// <summary>
         /// If anything went wrong, this holds an exception object, otherwise it is null.
