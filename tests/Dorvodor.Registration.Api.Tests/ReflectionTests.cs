@@ -9,8 +9,8 @@ namespace Dorvodor.Registration.Api.Tests
     {
         class Sample
         {
-            public int Count;
-            public string Label;
+            public int Count = 1;
+            public string Label = "label";
             public int Number { get; set; }
             public string Text { get; set; }
             public void Take(int number) { }
