@@ -8,16 +8,14 @@ internal sealed class ArrayType : WrappedType
 
 	public int GetRank()
 	{
-		int result = rank;
-		return result;
+		return rank;
 	}
 
 	public override int Kind
 	{
 		get
 		{
-			int result = 4;
-			return result;
+			return 4;
 		}
 	}
 
@@ -25,8 +23,7 @@ internal sealed class ArrayType : WrappedType
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 
@@ -42,20 +39,18 @@ internal sealed class ArrayType : WrappedType
 	{
 		if (rankSuffix == null)
 		{
-			StringBuilder sB_ = new StringBuilder();
-			sB_.Append("[");
-			for (int num = 0; num < rank; num++)
+			StringBuilder builder = new StringBuilder();
+			builder.Append("[");
+			for (int index = 0; index < rank; index++)
 			{
-				bool num2 = num < rank - 1;
-				if (num2)
+				if (index < rank - 1)
 				{
-					sB_.Append(",");
+					builder.Append(",");
 				}
 			}
-			sB_.Append("]");
-			rankSuffix = sB_.ToString();
+			builder.Append("]");
+			rankSuffix = builder.ToString();
 		}
-		string result = rankSuffix;
-		return result;
+		return rankSuffix;
 	}
 }

@@ -9,8 +9,7 @@ internal sealed class ByRefType : WrappedType
 	{
 		get
 		{
-			int result = 3;
-			return result;
+			return 3;
 		}
 	}
 
@@ -18,8 +17,7 @@ internal sealed class ByRefType : WrappedType
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 
@@ -27,8 +25,7 @@ internal sealed class ByRefType : WrappedType
 
 	internal static int MapValue(int value)
 	{
-		int num = value;
-		if (num == 90)
+		if (value == 90)
 		{
 			return -24;
 		}

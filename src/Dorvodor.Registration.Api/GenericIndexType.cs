@@ -24,8 +24,7 @@ internal sealed class GenericIndexType : TypeReference
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 }

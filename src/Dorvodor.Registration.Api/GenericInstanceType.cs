@@ -8,8 +8,7 @@ internal sealed class GenericInstanceType : WrappedType
 	{
 		get
 		{
-			int result = 2;
-			return result;
+			return 2;
 		}
 	}
 
@@ -17,24 +16,13 @@ internal sealed class GenericInstanceType : WrappedType
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 
 	public bool HasArguments()
 	{
-		int num;
-		if (genericArguments != null)
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		bool result = (uint)num <= 0u && genericArguments.Length != 0;
-		return result;
+		return genericArguments != null && genericArguments.Length != 0;
 	}
 
 	public GenericInstanceType(TypeReference elementType)
@@ -46,21 +34,10 @@ internal sealed class GenericInstanceType : WrappedType
 
 	private string GetArgumentsText()
 	{
-		bool flag = argumentsText == null;
-		int num;
-		if (flag)
+		if (argumentsText == null)
 		{
-			num = 0;
+			argumentsText = !HasArguments() ? "" : BuildArgumentList(genericArguments);
 		}
-		else
-		{
-			num = 1;
-		}
-		if ((uint)num <= 0u)
-		{
-			argumentsText = ((!HasArguments()) ? "" : BuildArgumentList(genericArguments));
-		}
-		string result = argumentsText;
-		return result;
+		return argumentsText;
 	}
 }

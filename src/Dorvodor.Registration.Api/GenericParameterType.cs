@@ -32,8 +32,7 @@ internal sealed class GenericParameterType : TypeReference
 	{
 		get
 		{
-			int result = 1;
-			return result;
+			return 1;
 		}
 	}
 
@@ -41,8 +40,7 @@ internal sealed class GenericParameterType : TypeReference
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 

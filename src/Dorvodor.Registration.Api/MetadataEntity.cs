@@ -21,22 +21,19 @@ internal class MetadataEntity
 
 	public int GetKind()
 	{
-		int result = GetFlagBits() >> 24;
-		return result;
+		return GetFlagBits() >> 24;
 	}
 
 	public int GetLowBits()
 	{
-		int result = GetFlagBits() & 0xFFFFFF;
-		return result;
+		return GetFlagBits() & 0xFFFFFF;
 	}
 
 	public virtual string Name
 	{
 		get
 		{
-			string result = name;
-			return result;
+			return name;
 		}
 		set
 		{

@@ -4,8 +4,7 @@ internal sealed class PointerType : WrappedType
 	{
 		get
 		{
-			int result = 5;
-			return result;
+			return 5;
 		}
 	}
 
@@ -13,8 +12,7 @@ internal sealed class PointerType : WrappedType
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 

@@ -49,8 +49,7 @@ internal sealed class ResourceInfo
 
 	public bool HasNonZeroCode()
 	{
-		bool result = GetCode() != 0;
-		return result;
+		return GetCode() != 0;
 	}
 
 	public string GetHint()

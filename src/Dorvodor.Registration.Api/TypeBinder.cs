@@ -28,10 +28,9 @@ internal sealed class TypeBinder : Binder
 
 	public override FieldInfo BindToField(BindingFlags bindingAttr, FieldInfo[] match, object value, CultureInfo culture)
 	{
-		FieldInfo[] fields = match;
-		for (int index = 0; index < fields.Length; index++)
+		for (int index = 0; index < match.Length; index++)
 		{
-			FieldInfo fieldInfo = fields[index];
+			FieldInfo fieldInfo = match[index];
 			if (value == null ? AcceptsNull(fieldInfo.FieldType) : fieldInfo.FieldType.Equals(value.GetType()))
 			{
 				return fieldInfo;
@@ -43,10 +42,9 @@ internal sealed class TypeBinder : Binder
 	public override MethodBase BindToMethod(BindingFlags bindingAttr, MethodBase[] match, ref object[] args, ParameterModifier[] modifiers, CultureInfo culture, string[] names, out object state)
 	{
 		state = null;
-		MethodBase[] methods = match;
-		for (int index = 0; index < methods.Length; index++)
+		for (int index = 0; index < match.Length; index++)
 		{
-			MethodBase methodBase = methods[index];
+			MethodBase methodBase = match[index];
 			if (isGeneric != methodBase.IsGenericMethodDefinition)
 			{
 				continue;
@@ -64,8 +62,7 @@ internal sealed class TypeBinder : Binder
 	{
 		try
 		{
-			object result = Convert.ChangeType(value, type);
-			return result;
+			return Convert.ChangeType(value, type);
 		}
 		catch (InvalidCastException)
 		{
@@ -95,9 +92,8 @@ internal sealed class TypeBinder : Binder
 					continue;
 				}
 			}
-			if (methodBase is MethodInfo)
+			if (methodBase is MethodInfo methodInfo)
 			{
-				MethodInfo methodInfo = (MethodInfo)methodBase;
 				if (isGeneric)
 				{
 					try
@@ -127,12 +123,10 @@ internal sealed class TypeBinder : Binder
 
 	public override PropertyInfo SelectProperty(BindingFlags bindingAttr, PropertyInfo[] match, Type returnType, Type[] indexes, ParameterModifier[] modifiers)
 	{
-		PropertyInfo[] properties = match;
-		for (int index = 0; index < properties.Length; index++)
+		for (int index = 0; index < match.Length; index++)
 		{
-			PropertyInfo propertyInfo = properties[index];
-			bool flag = propertyInfo.PropertyType.Equals(returnType) && ParametersMatch(propertyInfo.GetIndexParameters(), indexes);
-			if (flag)
+			PropertyInfo propertyInfo = match[index];
+			if (propertyInfo.PropertyType.Equals(returnType) && ParametersMatch(propertyInfo.GetIndexParameters(), indexes))
 			{
 				return propertyInfo;
 			}

@@ -10,14 +10,12 @@ internal class TypeDefinition : MetadataEntity
 
 	public bool IsFlagOne()
 	{
-		bool result = (flags & 1) == 1;
-		return result;
+		return (flags & 1) == 1;
 	}
 
 	public void SetFlagOne(bool value)
 	{
-		bool flag = value;
-		if (flag)
+		if (value)
 		{
 			flags |= 1;
 		}
@@ -29,14 +27,12 @@ internal class TypeDefinition : MetadataEntity
 
 	public bool IsFlagTwo()
 	{
-		bool result = (flags & 2) == 2;
-		return result;
+		return (flags & 2) == 2;
 	}
 
 	public void SetFlagTwo(bool value)
 	{
-		bool flag = value;
-		if (flag)
+		if (value)
 		{
 			flags |= 2;
 		}

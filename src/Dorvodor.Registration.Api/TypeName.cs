@@ -4,8 +4,7 @@ internal sealed class TypeName
 
 	public string GetName()
 	{
-		string result = name;
-		return result;
+		return name;
 	}
 
 	public TypeName(string name)

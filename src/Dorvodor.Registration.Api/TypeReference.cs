@@ -13,32 +13,20 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			int result = 0;
-			return result;
+			return 0;
 		}
 	}
 
 	public bool HasTypeArguments()
 	{
-		int num;
-		if (nestedTypes != null)
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		bool result = (uint)num <= 0u && nestedTypes.Length != 0;
-		return result;
+		return nestedTypes != null && nestedTypes.Length != 0;
 	}
 
 	public virtual bool HasElementType
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -46,8 +34,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -55,8 +42,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -64,8 +50,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -73,8 +58,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -82,8 +66,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -91,8 +74,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -100,8 +82,7 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			TypeName result = scope;
-			return result;
+			return scope;
 		}
 		set
 		{
@@ -115,20 +96,9 @@ internal class TypeReference : MetadataEntity
 	{
 		get
 		{
-			bool flag = fullName == null;
-			int num;
-			if (flag)
+			if (fullName == null)
 			{
-				num = 0;
-			}
-			else
-			{
-				num = 1;
-			}
-			if ((uint)num <= 0u)
-			{
-				bool flag2 = Scope == null;
-				if (flag2)
+				if (Scope == null)
 				{
 					fullName = base.Name;
 				}
@@ -137,8 +107,7 @@ internal class TypeReference : MetadataEntity
 					fullName = base.Name + ", Version=" + Scope.GetName();
 				}
 			}
-			string result = fullName;
-			return result;
+			return fullName;
 		}
 	}
 
@@ -153,25 +122,23 @@ internal class TypeReference : MetadataEntity
 
 	protected string BuildArgumentList(TypeReference[] types)
 	{
-		StringBuilder sB_ = new StringBuilder();
-		sB_.Append("[");
-		for (int num = 0; num < types.Length; num++)
+		StringBuilder builder = new StringBuilder();
+		builder.Append("[");
+		for (int index = 0; index < types.Length; index++)
 		{
-			TypeReference typeReference = types[num];
-			bool num2 = num > 0;
-			if (num2)
+			TypeReference typeReference = types[index];
+			if (index > 0)
 			{
-				sB_.Append(", ");
+				builder.Append(", ");
 			}
-			sB_.Append("[");
+			builder.Append("[");
 			if (typeReference != null)
 			{
-				sB_.Append(typeReference.FullName);
+				builder.Append(typeReference.FullName);
 			}
-			sB_.Append("]");
+			builder.Append("]");
 		}
-		sB_.Append("]");
-		string result = sB_.ToString();
-		return result;
+		builder.Append("]");
+		return builder.ToString();
 	}
 }

@@ -20,8 +20,7 @@ internal abstract class WrappedType : TypeReference
 	{
 		get
 		{
-			string result = GetElementType()?.Name;
-			return result;
+			return GetElementType()?.Name;
 		}
 	}
 
@@ -29,8 +28,7 @@ internal abstract class WrappedType : TypeReference
 	{
 		get
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 
@@ -38,18 +36,8 @@ internal abstract class WrappedType : TypeReference
 	{
 		get
 		{
-			bool flag = Scope == null;
-			int num;
-			if (flag)
-			{
-				num = 0;
-			}
-			else
-			{
-				num = 1;
-			}
 			string result;
-			if ((uint)num <= 0u)
+			if (Scope == null)
 			{
 				result = Name;
 			}
@@ -65,8 +53,7 @@ internal abstract class WrappedType : TypeReference
 	{
 		get
 		{
-			TypeName result = GetElementType()?.Scope;
-			return result;
+			return GetElementType()?.Scope;
 		}
 		set
 		{
