@@ -46,9 +46,9 @@ internal static partial class SignatureVerifier
         internal int UiChoice;
         internal int RevocationChecks;
         internal int UnionChoice;
-        internal IntPtr ProvFlags;
+        internal IntPtr FileInfo;
         internal int StateAction;
-        internal IntPtr SignatureSettings;
+        internal IntPtr StateHandle;
         internal IntPtr UIContext;
         internal int ChainFlags;
         internal int ContextFlags;
@@ -65,10 +65,10 @@ internal static partial class SignatureVerifier
         internal IntPtr Handle;
     }
 
-    private struct SignerChainInfo
+    private struct TrustFileInfo
     {
         internal int Size;
-        internal IntPtr ProvDataHandle;
+        internal IntPtr FilePath;
         internal IntPtr SignerHandle;
         internal IntPtr CertHandle;
     }
@@ -122,7 +122,7 @@ internal static partial class SignatureVerifier
         internal IntPtr ViewSize;
     }
 
-    private struct ProviderFlags
+    private struct ProviderCertificate
     {
         internal int Size;
         internal IntPtr Handle;
@@ -186,19 +186,19 @@ internal static partial class SignatureVerifier
         };
 
         // Wintrust needs a FILE_INFO...
-        var fi = new SignerChainInfo
+        var fi = new TrustFileInfo
         {
-            ProvDataHandle = Marshal.StringToCoTaskMemUni(signedFileName),
-            Size = Marshal.SizeOf(typeof(SignerChainInfo)),
+            FilePath = Marshal.StringToCoTaskMemUni(signedFileName),
+            Size = Marshal.SizeOf(typeof(TrustFileInfo)),
             SignerHandle = IntPtr.Zero,
             CertHandle = IntPtr.Zero
         };
 
         // ... so allocate memory for it and set the trust data to point to it
-        trustData.ProvFlags = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SignerChainInfo)));
-        if (trustData.ProvFlags != IntPtr.Zero)
+        trustData.FileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TrustFileInfo)));
+        if (trustData.FileInfo != IntPtr.Zero)
         {
-            Marshal.StructureToPtr(fi, trustData.ProvFlags, false);
+            Marshal.StructureToPtr(fi, trustData.FileInfo, false);
         }
             var trustDataIntPtr = Marshal.AllocHGlobal(Marshal.SizeOf(trustData));
             Marshal.StructureToPtr(trustData, trustDataIntPtr, false);
@@ -231,7 +231,7 @@ internal static partial class SignatureVerifier
 
             if (result == 0)
             {
-                IntPtr pCryptProvData = WTHelperProvDataFromStateData(trustDataWithBackupInPlace.SignatureSettings);
+                IntPtr pCryptProvData = WTHelperProvDataFromStateData(trustDataWithBackupInPlace.StateHandle);
                 if(pCryptProvData == IntPtr.Zero)
                 {
                     verdict = false;
@@ -251,7 +251,7 @@ internal static partial class SignatureVerifier
                         for (int i = 0; i < (count > 0 ? count : 1); i++)
                         {
                             IntPtr pCertPtr = WTHelperGetProvCertFromChain(pSigner, i);
-                            ProviderFlags ppCert = (ProviderFlags)Marshal.PtrToStructure(pCertPtr, typeof(ProviderFlags));
+                            ProviderCertificate ppCert = (ProviderCertificate)Marshal.PtrToStructure(pCertPtr, typeof(ProviderCertificate));
                             if (ppCert.Handle != IntPtr.Zero)
                             {
                                 X509Certificate2 cert = new X509Certificate2(ppCert.Handle);
@@ -285,12 +285,12 @@ internal static partial class SignatureVerifier
             Marshal.StructureToPtr(trustDataWithBackupInPlace, trustDataIntPtr, false);
 
             // Release the context
-            int nonVerdict = WinVerifyTrust(IntPtr.Zero, actionID, trustDataIntPtr);
+            WinVerifyTrust(IntPtr.Zero, actionID, trustDataIntPtr);
 
             // And free the memory
-            if(trustDataWithBackupInPlace.ProvFlags != IntPtr.Zero)
+            if(trustDataWithBackupInPlace.FileInfo != IntPtr.Zero)
             {
-                Marshal.FreeHGlobal(trustDataWithBackupInPlace.ProvFlags);
+                Marshal.FreeHGlobal(trustDataWithBackupInPlace.FileInfo);
             }
             Marshal.FreeHGlobal(actionID);
             Marshal.FreeHGlobal(trustDataIntPtr);
@@ -316,10 +316,10 @@ internal static partial class SignatureVerifier
 
             Marshal.StructureToPtr(wintrust_action_generic_verify_v2, actionID, false);
 
-            var fi = new SignerChainInfo
+            var fi = new TrustFileInfo
             {
-                ProvDataHandle = Marshal.StringToCoTaskMemUni(signedFilePath),
-                Size = Marshal.SizeOf(typeof(SignerChainInfo)),
+                FilePath = Marshal.StringToCoTaskMemUni(signedFilePath),
+                Size = Marshal.SizeOf(typeof(TrustFileInfo)),
                 SignerHandle = IntPtr.Zero,
                 CertHandle = IntPtr.Zero
             };
@@ -336,8 +336,8 @@ internal static partial class SignatureVerifier
                 ChainFlags = WTD_REVOCATION_CHECK_CHAIN_EXCLUDE_ROOT
             };
 
-            trustData.ProvFlags = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SignerChainInfo)));
-            Marshal.StructureToPtr(fi, trustData.ProvFlags, false);
+            trustData.FileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TrustFileInfo)));
+            Marshal.StructureToPtr(fi, trustData.FileInfo, false);
 
             // Allocate memory for the trust data structure
             trustDataIntPtr = Marshal.AllocHGlobal(Marshal.SizeOf(trustData));
@@ -352,7 +352,7 @@ internal static partial class SignatureVerifier
 
             if (result == 0)
             {
-                IntPtr pCryptProvData = WTHelperProvDataFromStateData(trustDataWithBackupInPlace.SignatureSettings);
+                IntPtr pCryptProvData = WTHelperProvDataFromStateData(trustDataWithBackupInPlace.StateHandle);
                 if (pCryptProvData == IntPtr.Zero)
                 {
                     verdict = false;
@@ -372,7 +372,7 @@ internal static partial class SignatureVerifier
                         for (int i = 0; i < (count > 0 ? count : 1); i++)
                         {
                             IntPtr pCertPtr = WTHelperGetProvCertFromChain(pSigner, i);
-                            ProviderFlags ppCert = (ProviderFlags)Marshal.PtrToStructure(pCertPtr, typeof(ProviderFlags));
+                            ProviderCertificate ppCert = (ProviderCertificate)Marshal.PtrToStructure(pCertPtr, typeof(ProviderCertificate));
                             if (ppCert.Handle != IntPtr.Zero)
                             {
                                 X509Certificate2 cert = new X509Certificate2(ppCert.Handle);
@@ -401,12 +401,12 @@ internal static partial class SignatureVerifier
             Marshal.StructureToPtr(trustDataWithBackupInPlace, trustDataIntPtr, false);
 
             // Release the context
-            int nonVerdict = WinVerifyTrust(IntPtr.Zero, actionID, trustDataIntPtr);
+            WinVerifyTrust(IntPtr.Zero, actionID, trustDataIntPtr);
         
             // And free the memory
-            if (trustDataWithBackupInPlace.ProvFlags != IntPtr.Zero)
+            if (trustDataWithBackupInPlace.FileInfo != IntPtr.Zero)
             {
-                Marshal.FreeHGlobal(trustDataWithBackupInPlace.ProvFlags);
+                Marshal.FreeHGlobal(trustDataWithBackupInPlace.FileInfo);
             }
             Marshal.FreeHGlobal(actionID);
             Marshal.FreeHGlobal(trustDataIntPtr);
