@@ -15,8 +15,8 @@ namespace Dorvodor.Registration.Api
         static SoftwareUpdateAccess _instance;
 
         #region Properties
-        readonly object _syncronousBreaker = new object();
-        volatile bool _reaped;
+        readonly object _updateCheckLock = new object();
+        volatile bool _updateCheckAnswered;
 
         public static SoftwareUpdateAccess Instance => _instance ?? (_instance = new SoftwareUpdateAccess());
 
@@ -35,32 +35,32 @@ namespace Dorvodor.Registration.Api
         {
             var product = RegistrationAccess.Product;
             Installer offered = null;
-            _reaped = false;
+            _updateCheckAnswered = false;
             using (var client = new PipeInstallerClient())
             {
                 client.CheckForUpdateCompleted += (sender, installer) =>
                 {
-                    lock (_syncronousBreaker)
+                    lock (_updateCheckLock)
                     {
                         offered = installer;
-                        _reaped = true;
-                        Monitor.Pulse(_syncronousBreaker);
+                        _updateCheckAnswered = true;
+                        Monitor.Pulse(_updateCheckLock);
                     }
                 };
-                lock (_syncronousBreaker)
+                lock (_updateCheckLock)
                 {
                     try
                     {
                         client.PublishInstaller(new Installer { Name = product.Name, Version = product.Version });
-                        Monitor.Wait(_syncronousBreaker, UpdateCheckTimeout);
+                        Monitor.Wait(_updateCheckLock, UpdateCheckTimeout);
                     }
                     catch (Exception e) when (e is TimeoutException || e is IOException)
                     {
-                        // the update checking app is not running: nothing is reaped
+                        // the update checking app is not running: no answer comes
                     }
                 }
             }
-            if (!_reaped)
+            if (!_updateCheckAnswered)
                 return new UpdateResults(UpdateResultCode.NotConnected, null);
 
             product.Settings.LastUpdateCheckTicks = DateTime.Now.Ticks;
